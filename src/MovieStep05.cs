@@ -1,0 +1,91 @@
+using UnityEngine;
+using System.Collections;
+using System.IO;
+
+public class MovieStep05 : MonoBehaviour {
+
+
+
+	public Texture[] textures   ;
+
+	public int currenttexture;
+		public string filepath ;
+	    	public Color backgroundColor = Color.black;
+	public FullScreenMovieControlMode controlMode = FullScreenMovieControlMode.Minimal; 
+		public FullScreenMovieScalingMode scalingMode = FullScreenMovieScalingMode.AspectFit;
+
+	 
+
+	void Start()
+	{
+		 
+
+		GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
+	}
+
+	 
+
+	void OnMouseDown () {
+		 
+		currenttexture++;
+		currenttexture %= textures.Length;
+		GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
+
+		// Not else-if: a tap from 0 falls through 1 into 2.
+		if (currenttexture == 1) {
+			print ("waiting for press");
+			currenttexture ++; 
+		
+		}
+
+
+		if (currenttexture == 2) {
+			
+	
+			print ("enter");
+			// No increment follows, so this tap stops at 2, and the coroutine's increment later
+			// makes it 3.
+			StartCoroutine (dwonload ());
+		}
+
+		if (currenttexture == 3) {
+			
+		 
+			 Handheld.PlayFullScreenMovie ("file://"+ filepath, backgroundColor, controlMode, scalingMode);
+			print ("passwed");
+		}
+	}
+
+
+
+
+	IEnumerator dwonload() {
+
+		print ("came");
+		print (Application.persistentDataPath);  
+
+		filepath = Application.persistentDataPath + "/" + "05.mp4";
+		// Wait for download to complete
+		WWW www = new WWW("http://videos.example/05.mp4");
+		while (!www.isDone)
+		
+			yield return null;
+
+		Debug.Log ("DONE!");
+		System.IO.File.WriteAllBytes (filepath, www.bytes);
+
+		// After the save, with no tap meanwhile, 2 becomes 3, and the next tap gives 4 %
+		// textures.Length.
+		currenttexture++ ;
+
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		// Plays a movie scaled to full screen, taking care of the correct aspect ratio.
+		Handheld.PlayFullScreenMovie ("file://"+ filepath, backgroundColor, controlMode, scalingMode);
+		print ("passwed") ;
+
+	}
+
+
+
+
+}

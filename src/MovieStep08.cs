@@ -1,0 +1,98 @@
+using UnityEngine;
+using System.Collections;
+using System.IO;
+
+/// <summary>
+/// textures needs four or more entries: index 3 is read on the tap that starts the download.
+/// </summary>
+public class MovieStep08 : MonoBehaviour {
+
+
+
+	public Texture[] textures   ;
+
+	public int currenttexture;
+		public string filepath ;
+	    	public Color backgroundColor = Color.black;
+	public FullScreenMovieControlMode controlMode = FullScreenMovieControlMode.Minimal; 
+		public FullScreenMovieScalingMode scalingMode = FullScreenMovieScalingMode.AspectFit;
+
+	 
+
+	void Start()
+	{
+		 
+
+		GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
+	}
+
+	 
+
+	void OnMouseDown () {
+		 
+		currenttexture++;
+		currenttexture %= textures.Length;
+		GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
+
+		// Not else-if: one tap from 0 falls through 1, 2 and 3.
+		if (currenttexture == 1) {
+			print ("waiting for press");
+			currenttexture ++; 
+		
+		}
+
+
+		if (currenttexture == 2) {
+			
+	
+			print ("enter");
+			// Runs to its first yield immediately, setting filepath before the block below reads
+			// it.
+			StartCoroutine (dwonload ());
+			currenttexture++ ;
+		}
+
+		if (currenttexture == 3) {
+			
+			GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
+
+			Screen.orientation = ScreenOrientation.LandscapeLeft;
+			// Plays a movie scaled to full screen, taking care of the correct aspect ratio.
+			 Handheld.PlayFullScreenMovie ("file://"+ filepath, backgroundColor, controlMode, scalingMode);
+			print ("passwed");
+		}
+	}
+
+
+
+
+	IEnumerator dwonload() {
+
+		print ("came");
+		print (Application.persistentDataPath);  
+
+		filepath = Application.persistentDataPath + "/" + "08.mp4";
+		// Wait for download to complete
+		WWW www = new WWW("http://videos.example/08.mp4");
+		while (!www.isDone)
+		
+			yield return null;
+
+		Debug.Log ("DONE!");
+		System.IO.File.WriteAllBytes (filepath, www.bytes);
+
+		// After the save, with no tap meanwhile, this turns 3 into 4, so with four textures the
+		// next tap wraps to 1.
+		currenttexture++ ;
+
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		// Plays a movie scaled to full screen, taking care of the correct aspect ratio.
+		Handheld.PlayFullScreenMovie ("file://"+ filepath, backgroundColor, controlMode, scalingMode);
+		print ("passwed") ;
+
+	}
+
+
+
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+    /// <summary>
+    /// Concrete subclass so the abstract Vuforia behaviour can be attached as a component.
+    /// </summary>
+    public class BackgroundPlaneBehaviour : BackgroundPlaneAbstractBehaviour
+    {
+
+	}
+}
