@@ -1,0 +1,344 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Vuforia;
+using Xunit;
+using Status = Vuforia.TrackableBehaviour.Status;
+
+// The stand-ins' state is static, so tests run one at a time, each in a new empty scene.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The videos replacement serves NN.mp4 holding "video NN"; saved videos go to a temporary folder.
+static class Videos
+{
+	static Videos()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		for (int n = 1; n <= 13; n++)
+			File.WriteAllText(Path.Combine(folder, $"{n:00}.mp4"), $"video {n:00}");
+		Environment.SetEnvironmentVariable("http_proxy", "http://" + VideosServer.Start(folder, 0).LocalEndpoint);
+		Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
+	}
+
+	public static string Saved(int n) { return Application.persistentDataPath + $"/{n:00}.mp4"; }
+}
+
+public class JobsTests
+{
+	public JobsTests()
+	{
+		Engine.sceneLoaded = null;
+		Application.LoadLevel("test");
+		Engine.movies.Clear();
+		Engine.quit = false;
+		Time.timeScale = 1;
+	}
+
+	static string Output(Action action)
+	{
+		TextWriter standard = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try { action(); } finally { Console.SetOut(standard); }
+		return output.ToString();
+	}
+
+	static void RunFrames()
+	{
+		for (int i = 0; Engine.coroutinesRunning; i++)
+		{
+			Assert.True(i < 3000, "the download did not end");
+			Engine.Frame();
+			Thread.Sleep(10);
+		}
+	}
+
+	// The menu wired to its five animators, as scene "index" holds it.
+	static MainMenu Menu()
+	{
+		MainMenu menu = new GameObject("Menu").AddComponent<MainMenu>();
+		menu.screena = new GameObject("Screen").AddComponent<Animator>();
+		menu.lefta = new GameObject("LeftButton").AddComponent<Animator>();
+		menu.oneanim = new GameObject("Page1").AddComponent<Animator>();
+		menu.twoanim = new GameObject("Page2").AddComponent<Animator>();
+		menu.threanim = new GameObject("Page3").AddComponent<Animator>();
+		return menu;
+	}
+
+	// Screen, left button, pages 1 to 3: 1 where shown.
+	static string Shown(MainMenu m)
+	{
+		bool[] shown = { m.screena.GetBool("scshow3"), m.lefta.GetBool("Showbn"), m.oneanim.GetBool("Show1"), m.twoanim.GetBool("Show2"), m.threanim.GetBool("Show3") };
+		return string.Concat(shown.Select(b => b ? 1 : 0));
+	}
+
+	[Fact]
+	public void MenuPagesThroughTheHelp()
+	{
+		MainMenu menu = Menu();
+		Time.timeScale = 0;
+		Engine.Frame();
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal("10000", Shown(menu));
+		menu.right();
+		Engine.Frame();
+		Assert.Equal("10100", Shown(menu));
+		menu.right();
+		Engine.Frame();
+		Assert.Equal("11010", Shown(menu));
+		menu.right();
+		Engine.Frame();
+		Assert.Equal("11001", Shown(menu));
+		menu.PreviousPage();
+		Engine.Frame();
+		Assert.Equal("11010", Shown(menu));
+		menu.skipa();
+		Assert.Equal("01010", Shown(menu));
+		menu.showmenu();
+		Assert.Equal("11010", Shown(menu));
+		Time.timeScale = 0;
+		menu.livemaker();
+		Assert.Equal(1, Time.timeScale);
+		menu.overs();
+		Assert.True(Engine.quit);
+	}
+
+	[Fact]
+	public void PagesOutsideOneToFourAreLeftAndFourWrapsToOne()
+	{
+		MainMenu menu = Menu();
+		menu.PageIndex = 2;
+		Engine.Frame();
+		foreach (int page in new[] { 0, 5, -1 })
+		{
+			menu.PageIndex = page;
+			Engine.Frame();
+			Assert.Equal(page, menu.PageIndex);
+			Assert.Equal("11010", Shown(menu));
+		}
+		menu.PageIndex = 3;
+		Engine.Frame();
+		menu.right();
+		Engine.Frame();
+		Assert.Equal(1, menu.PageIndex);
+		Assert.Equal("01001", Shown(menu));
+		Engine.Frame();
+		Assert.Equal("00100", Shown(menu));
+	}
+
+	[Fact]
+	public void NavigationOpensTheNamedScenes()
+	{
+		new GameObject("Navigation").AddComponent<NavigationButtons>().LoadIndexOneScene();
+		Assert.Equal("index 1", Engine.scene);
+		new GameObject("Navigation").AddComponent<NavigationButtons>().LoadIndexScene();
+		Assert.Equal("index", Engine.scene);
+	}
+
+	[Fact]
+	public void TappingThePauseObjectFlipsTheTimeScale()
+	{
+		var button = new GameObject("Pause");
+		button.AddComponent<Collider>();
+		pauseinterface pause = button.AddComponent<pauseinterface>();
+		Engine.Frame();
+		Assert.Equal("Pause", Output(() => Engine.Tap(button)).Trim());
+		Assert.True(pause.paused);
+		Assert.Equal(0, Time.timeScale);
+		Engine.Tap(button);
+		Assert.False(pause.paused);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	// A step's target as scene "index 1" joins it: made through the factory, with the handler
+	// and a quad carrying MovieStepNN and four textures.
+	static (TrackableBehaviour target, GameObject quad, dynamic step) Step(int n)
+	{
+		new GameObject("ARCamera").AddComponent<ComponentFactoryStarterBehaviour>();
+		var target = BehaviourComponentFactory.Instance.AddImageTargetBehaviour(new GameObject($"Step{n:00}"));
+		target.gameObject.AddComponent<DefaultTrackableEventHandler>();
+		var quad = new GameObject($"Quad{n:00}", target.gameObject);
+		quad.AddComponent<Renderer>();
+		quad.AddComponent<Collider>();
+		dynamic step = quad.AddComponent(typeof(MainMenu).Assembly.GetType($"MovieStep{n:00}"));
+		step.textures = new[] { new Texture(), new Texture(), new Texture(), new Texture() };
+		Engine.Frame();
+		target.ReportStatus(Status.TRACKED);
+		return (target, quad, step);
+	}
+
+	static Texture Showing(GameObject quad) { return quad.GetComponent<Renderer>().material.mainTexture; }
+
+	[Fact]
+	public void EachStepDownloadsSavesAndPlaysItsVideo()
+	{
+		for (int n = 1; n <= 13; n++)
+		{
+			string saved = Videos.Saved(n);
+			Application.LoadLevel("test");
+			Engine.movies.Clear();
+			Screen.orientation = ScreenOrientation.Portrait;
+			var (target, quad, step) = Step(n);
+			Assert.Same(step.textures[0], Showing(quad));
+			Engine.Tap(quad);
+			// MovieStep05 stops at 2 and plays only once the video is saved.
+			int tapped = n == 5 ? 2 : 3;
+			Assert.Equal(tapped, step.currenttexture);
+			Assert.Same(step.textures[n == 5 ? 1 : 3], Showing(quad));
+			Assert.Equal(n == 5 ? 0 : 1, Engine.movies.Count);
+			RunFrames();
+			Assert.Equal($"video {n:00}", File.ReadAllText(saved));
+			Assert.Equal(tapped + 1, step.currenttexture);
+			Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+			Assert.Equal(Enumerable.Repeat("file://" + saved, n == 5 ? 1 : 2), Engine.movies);
+		}
+	}
+
+	[Fact]
+	public void TheTapAfterTheSaveWrapsTheTextures()
+	{
+		Videos.Saved(1);
+		var (_, quad01, step01) = Step(1);
+		var (_, quad05, step05) = Step(5);
+		Engine.Tap(quad01);
+		Engine.Tap(quad05);
+		RunFrames();
+		Engine.movies.Clear();
+		// MovieStep01 goes from 4 to 1, which downloads and plays again.
+		Engine.Tap(quad01);
+		Assert.Equal(3, step01.currenttexture);
+		Assert.Single(Engine.movies);
+		// MovieStep05 goes from 3 to 4 % 4 = 0: its first texture, no download and no movie.
+		RunFrames();
+		Engine.movies.Clear();
+		Engine.Tap(quad05);
+		Assert.Equal(0, step05.currenttexture);
+		Assert.Same(step05.textures[0], Showing(quad05));
+		Assert.False(Engine.coroutinesRunning);
+		Assert.Empty(Engine.movies);
+	}
+
+	[Fact]
+	public void TrackingShowsAndHidesTheTargetsContent()
+	{
+		var target = new GameObject("Step01").AddComponent<ImageTargetBehaviour>();
+		target.gameObject.AddComponent<DefaultTrackableEventHandler>();
+		var quad = new GameObject("Quad01", target.gameObject);
+		var renderer = quad.AddComponent<Renderer>();
+		var collider = quad.AddComponent<Collider>();
+		Engine.Frame();
+		string output = Output(() =>
+		{
+			foreach (Status found in new[] { Status.DETECTED, Status.TRACKED, Status.EXTENDED_TRACKED })
+			{
+				Time.timeScale = 0;
+				target.ReportStatus(Status.NOT_FOUND);
+				Assert.False(renderer.enabled || collider.enabled);
+				Assert.Equal(1, Time.timeScale);
+				Time.timeScale = 0;
+				target.ReportStatus(found);
+				Assert.True(renderer.enabled && collider.enabled);
+				Assert.Equal(1, Time.timeScale);
+			}
+		});
+		Assert.Contains("Trackable Step01 lost", output);
+		Assert.Contains("Trackable Step01 found", output);
+	}
+
+	[Fact]
+	public void TrackingWithoutATrackableOrContent()
+	{
+		// No TrackableBehaviour on the object: Start registers nothing.
+		var bare = new GameObject("Bare");
+		bare.AddComponent<DefaultTrackableEventHandler>();
+		// Time scale is reset once per collider when found and once per renderer when lost.
+		var target = new GameObject("Empty").AddComponent<ImageTargetBehaviour>();
+		target.gameObject.AddComponent<DefaultTrackableEventHandler>();
+		new GameObject("Quad", target.gameObject).AddComponent<Renderer>();
+		Engine.Frame();
+		Time.timeScale = 0;
+		target.ReportStatus(Status.TRACKED);
+		Assert.Equal(0, Time.timeScale);
+		target.ReportStatus(Status.NOT_FOUND);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	static Renderer Masked(int slots, Material mask)
+	{
+		var quad = new GameObject("Quad");
+		var renderer = quad.AddComponent<Renderer>();
+		renderer.sharedMaterials = Enumerable.Range(0, slots).Select(_ => new Material()).ToArray();
+		quad.AddComponent<MaskOutBehaviour>().maskMaterial = mask;
+		return renderer;
+	}
+
+	[Fact]
+	public void MaskReplacesTheMaterialOnceVuforiaIsEnabled()
+	{
+		var mask = new Material();
+		Renderer off = Masked(1, mask);
+		Engine.Frame();
+		Assert.NotSame(mask, off.sharedMaterial);
+		new GameObject("ARCamera").AddComponent<VuforiaBehaviour>();
+		Renderer single = Masked(1, mask), three = Masked(3, mask);
+		Engine.Frame();
+		Assert.Same(mask, single.sharedMaterial);
+		Assert.All(three.sharedMaterials, m => Assert.Same(mask, m));
+		Assert.Equal(3, three.sharedMaterials.Length);
+	}
+
+	[Fact]
+	public void FactoryStarterInstallsTheProjectsFactory()
+	{
+		BehaviourComponentFactory.Instance = null;
+		new GameObject("ARCamera").AddComponent<ComponentFactoryStarterBehaviour>();
+		var target = new GameObject("Step01");
+		Assert.IsType<ImageTargetBehaviour>(BehaviourComponentFactory.Instance.AddImageTargetBehaviour(target));
+		Assert.NotNull(target.GetComponent<ImageTargetBehaviour>());
+	}
+
+	[Fact]
+	public void VuforiaComponentsGoOnGameObjects()
+	{
+		var camera = new GameObject("ARCamera");
+		Assert.False(VuforiaRuntimeUtilities.IsVuforiaEnabled());
+		camera.AddComponent<KeepAliveBehaviour>();
+		Assert.NotNull(camera.GetComponent<VuforiaBehaviour>());
+		Assert.True(VuforiaRuntimeUtilities.IsVuforiaEnabled());
+		foreach (Type type in new[] { typeof(BackgroundPlaneBehaviour), typeof(CloudRecoBehaviour), typeof(HideExcessAreaBehaviour), typeof(ReconstructionBehaviour), typeof(ReconstructionFromTargetBehaviour), typeof(SmartTerrainTrackerBehaviour) })
+			Assert.IsAssignableFrom<MonoBehaviour>(camera.AddComponent(type));
+		// Each target kind is a trackable that the handler hides when not found.
+		foreach (Type kind in new[] { typeof(CylinderTargetBehaviour), typeof(ImageTargetBehaviour), typeof(MarkerBehaviour), typeof(MultiTargetBehaviour), typeof(ObjectTargetBehaviour), typeof(PropBehaviour) })
+		{
+			var target = new GameObject(kind.Name);
+			var trackable = (TrackableBehaviour)target.AddComponent(kind);
+			target.AddComponent<DefaultTrackableEventHandler>();
+			var renderer = new GameObject("Content", target).AddComponent<Renderer>();
+			Engine.Frame();
+			trackable.ReportStatus(Status.NOT_FOUND);
+			Assert.False(renderer.enabled);
+		}
+	}
+
+	[Fact]
+	public void TheStartRunsASession()
+	{
+		string saved = Videos.Saved(1);
+		File.Delete(saved);
+		string[] session = { "click Menu right", "click Navigation LoadIndexOneScene", "track Step01 TRACKED", "tap Quad01", "tap Pause", "track Step01 NOT_FOUND", "fly away", "click Navigation LoadIndexScene", "click Menu overs", "click Menu right" };
+		Console.SetIn(new StringReader(string.Join("\n", session)));
+		string output = Output(() => Assembly.Load("Example").EntryPoint.Invoke(null, new object[] { new string[0] }));
+		Assert.Contains("menu: scshow3 on, Showbn off, Show1 on", output);
+		Assert.Contains("scene index 1, time scale 1\nquads shown: none", output);
+		Assert.Contains("quads shown: Quad01", output);
+		Assert.Contains("movies played: file://" + saved + " file://" + saved, output);
+		Assert.Contains("scene index 1, time scale 0", output);
+		Assert.Contains("Unknown object or command: fly away", output);
+		Assert.EndsWith("Application quit\n", output);
+		Assert.Equal("video 01", File.ReadAllText(saved));
+	}
+}
