@@ -31,7 +31,7 @@ public class JobsTests
 {
 	public JobsTests()
 	{
-		Engine.sceneLoaded = null;
+		Engine.sceneLoaded = Scenes.Make;
 		Application.LoadLevel("test");
 		Engine.movies.Clear();
 		Engine.quit = false;
@@ -57,16 +57,11 @@ public class JobsTests
 		}
 	}
 
-	// The menu wired to its five animators, as scene "index" holds it.
+	// The menu of scene "index", wired to its five animators.
 	static MainMenu Menu()
 	{
-		MainMenu menu = new GameObject("Menu").AddComponent<MainMenu>();
-		menu.screena = new GameObject("Screen").AddComponent<Animator>();
-		menu.lefta = new GameObject("LeftButton").AddComponent<Animator>();
-		menu.oneanim = new GameObject("Page1").AddComponent<Animator>();
-		menu.twoanim = new GameObject("Page2").AddComponent<Animator>();
-		menu.threanim = new GameObject("Page3").AddComponent<Animator>();
-		return menu;
+		Application.LoadLevel("index");
+		return GameObject.Find("Menu").GetComponent<MainMenu>();
 	}
 
 	// Screen, left button, pages 1 to 3: 1 where shown.
@@ -133,19 +128,21 @@ public class JobsTests
 	[Fact]
 	public void NavigationOpensTheNamedScenes()
 	{
-		new GameObject("Navigation").AddComponent<NavigationButtons>().LoadIndexOneScene();
+		Application.LoadLevel("index");
+		GameObject.Find("Navigation").GetComponent<NavigationButtons>().LoadIndexOneScene();
 		Assert.Equal("index 1", Engine.scene);
-		new GameObject("Navigation").AddComponent<NavigationButtons>().LoadIndexScene();
+		Assert.NotNull(GameObject.Find("Pause"));
+		GameObject.Find("Navigation").GetComponent<NavigationButtons>().LoadIndexScene();
 		Assert.Equal("index", Engine.scene);
+		Assert.NotNull(GameObject.Find("Menu"));
 	}
 
 	[Fact]
 	public void TappingThePauseObjectFlipsTheTimeScale()
 	{
-		var button = new GameObject("Pause");
-		button.AddComponent<Collider>();
-		pauseinterface pause = button.AddComponent<pauseinterface>();
-		Engine.Frame();
+		Application.LoadLevel("index 1");
+		GameObject button = GameObject.Find("Pause");
+		pauseinterface pause = button.GetComponent<pauseinterface>();
 		Assert.Equal("Pause", Output(() => Engine.Tap(button)).Trim());
 		Assert.True(pause.paused);
 		Assert.Equal(0, Time.timeScale);
@@ -154,21 +151,12 @@ public class JobsTests
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// A step's target as scene "index 1" joins it: made through the factory, with the handler
-	// and a quad carrying MovieStepNN and four textures.
-	static (TrackableBehaviour target, GameObject quad, dynamic step) Step(int n)
+	// Step NN of scene "index 1", its target found: the quad and its MovieStepNN.
+	static (GameObject quad, dynamic step) Step(int n)
 	{
-		new GameObject("ARCamera").AddComponent<ComponentFactoryStarterBehaviour>();
-		var target = BehaviourComponentFactory.Instance.AddImageTargetBehaviour(new GameObject($"Step{n:00}"));
-		target.gameObject.AddComponent<DefaultTrackableEventHandler>();
-		var quad = new GameObject($"Quad{n:00}", target.gameObject);
-		quad.AddComponent<Renderer>();
-		quad.AddComponent<Collider>();
-		dynamic step = quad.AddComponent(typeof(MainMenu).Assembly.GetType($"MovieStep{n:00}"));
-		step.textures = new[] { new Texture(), new Texture(), new Texture(), new Texture() };
-		Engine.Frame();
-		target.ReportStatus(Status.TRACKED);
-		return (target, quad, step);
+		GameObject.Find($"Step{n:00}").GetComponent<TrackableBehaviour>().ReportStatus(Status.TRACKED);
+		GameObject quad = GameObject.Find($"Quad{n:00}");
+		return (quad, quad.GetComponent<MonoBehaviour>());
 	}
 
 	static Texture Showing(GameObject quad) { return quad.GetComponent<Renderer>().material.mainTexture; }
@@ -176,13 +164,13 @@ public class JobsTests
 	[Fact]
 	public void EachStepDownloadsSavesAndPlaysItsVideo()
 	{
+		Application.LoadLevel("index 1");
 		for (int n = 1; n <= 13; n++)
 		{
 			string saved = Videos.Saved(n);
-			Application.LoadLevel("test");
 			Engine.movies.Clear();
 			Screen.orientation = ScreenOrientation.Portrait;
-			var (target, quad, step) = Step(n);
+			var (quad, step) = Step(n);
 			Assert.Same(step.textures[0], Showing(quad));
 			Engine.Tap(quad);
 			// MovieStep05 stops at 2 and plays only once the video is saved.
@@ -201,9 +189,10 @@ public class JobsTests
 	[Fact]
 	public void TheTapAfterTheSaveWrapsTheTextures()
 	{
-		Videos.Saved(1);
-		var (_, quad01, step01) = Step(1);
-		var (_, quad05, step05) = Step(5);
+		Videos.Saved(1); // starts the videos replacement before the first download
+		Application.LoadLevel("index 1");
+		var (quad01, step01) = Step(1);
+		var (quad05, step05) = Step(5);
 		Engine.Tap(quad01);
 		Engine.Tap(quad05);
 		RunFrames();
@@ -225,12 +214,10 @@ public class JobsTests
 	[Fact]
 	public void TrackingShowsAndHidesTheTargetsContent()
 	{
-		var target = new GameObject("Step01").AddComponent<ImageTargetBehaviour>();
-		target.gameObject.AddComponent<DefaultTrackableEventHandler>();
-		var quad = new GameObject("Quad01", target.gameObject);
-		var renderer = quad.AddComponent<Renderer>();
-		var collider = quad.AddComponent<Collider>();
-		Engine.Frame();
+		Application.LoadLevel("index 1");
+		var target = GameObject.Find("Step01").GetComponent<TrackableBehaviour>();
+		var renderer = GameObject.Find("Quad01").GetComponent<Renderer>();
+		var collider = GameObject.Find("Quad01").GetComponent<Collider>();
 		string output = Output(() =>
 		{
 			foreach (Status found in new[] { Status.DETECTED, Status.TRACKED, Status.EXTENDED_TRACKED })
