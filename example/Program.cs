@@ -57,7 +57,7 @@ void RunFrames()
 void Show()
 {
 	Console.WriteLine($"scene {Engine.scene}, time scale {Time.timeScale}");
-	var flags = Scenes.animators.Where(x => GameObject.Find(x.name)).Select(x => x.flag + (GameObject.Find(x.name).GetComponent<Animator>().GetBool(x.flag) ? " on" : " off"));
+	var flags = Scenes.animators.Select(x => (x.flag, animator: GameObject.Find(x.name)?.GetComponent<Animator>())).Where(x => x.animator).Select(x => x.flag + (x.animator.GetBool(x.flag) ? " on" : " off"));
 	if (flags.Any())
 		Console.WriteLine("menu: " + string.Join(", ", flags));
 	var quads = Enumerable.Range(1, 13).Select(n => GameObject.Find($"Quad{n:00}")).Where(q => q);
