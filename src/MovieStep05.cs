@@ -71,6 +71,12 @@ public class MovieStep05 : MonoBehaviour {
 		
 			yield return null;
 
+		// A failed download keeps the saved video and plays nothing; the counter moves on as after a save.
+		if (!string.IsNullOrEmpty (www.error)) {
+			currenttexture++ ;
+			yield break;
+		}
+
 		Debug.Log ("DONE!");
 		System.IO.File.WriteAllBytes (filepath, www.bytes);
 

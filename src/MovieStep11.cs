@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 
 /// <summary>
-/// textures needs four or more entries: index 3 is read on the tap that starts the download.
+/// The tap that starts the download stops at 3; the coroutine plays once the video is saved.
 /// </summary>
 public class MovieStep11 : MonoBehaviour {
 
@@ -34,7 +34,7 @@ public class MovieStep11 : MonoBehaviour {
 		currenttexture %= textures.Length;
 		GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
 
-		// Not else-if: one tap from 0 falls through 1, 2 and 3.
+		// Not else-if: one tap from 0 falls through 1 into 2.
 		if (currenttexture == 1) {
 			print ("waiting for press");
 			currenttexture ++; 
@@ -46,13 +46,11 @@ public class MovieStep11 : MonoBehaviour {
 			
 	
 			print ("enter");
-			// Runs to its first yield immediately, setting filepath before the block below reads
-			// it.
+			// The else below keeps this tap from playing before the video is saved.
 			StartCoroutine (dwonload ());
 			currenttexture++ ;
 		}
-
-		if (currenttexture == 3) {
+		else if (currenttexture == 3) {
 			
 			GetComponent<Renderer>().material.mainTexture = textures[currenttexture];
 
@@ -77,6 +75,12 @@ public class MovieStep11 : MonoBehaviour {
 		while (!www.isDone)
 		
 			yield return null;
+
+		// A failed download keeps the saved video and plays nothing; the counter moves on as after a save.
+		if (!string.IsNullOrEmpty (www.error)) {
+			currenttexture++ ;
+			yield break;
+		}
 
 		Debug.Log ("DONE!");
 		System.IO.File.WriteAllBytes (filepath, www.bytes);

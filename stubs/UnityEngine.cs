@@ -204,5 +204,8 @@ namespace UnityEngine
 
 		// Empty when the download failed.
 		public byte[] bytes { get { return download.IsCompletedSuccessfully ? download.Result : new byte[0]; } }
+
+		// Null unless the download failed: an error status, no connection or a timeout.
+		public string error { get { return download.IsFaulted || download.IsCanceled ? download.Exception?.InnerException.Message ?? "Request timed out" : null; } }
 	}
 }

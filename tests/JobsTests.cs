@@ -15,9 +15,10 @@ using Status = Vuforia.TrackableBehaviour.Status;
 // The videos replacement serves NN.mp4 holding "video NN"; saved videos go to a temporary folder.
 static class Videos
 {
+	public static readonly string folder = Directory.CreateTempSubdirectory().FullName;
+
 	static Videos()
 	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
 		for (int n = 1; n <= 13; n++)
 			File.WriteAllText(Path.Combine(folder, $"{n:00}.mp4"), $"video {n:00}");
 		Environment.SetEnvironmentVariable("http_proxy", "http://" + VideosServer.Start(folder, 0).LocalEndpoint);
@@ -173,16 +174,36 @@ public class JobsTests
 			var (quad, step) = Step(n);
 			Assert.Same(step.textures[0], Showing(quad));
 			Engine.Tap(quad);
-			// MovieStep05 stops at 2 and plays only once the video is saved.
+			// MovieStep05 stops at 2, the others at 3; each plays only once the video is saved.
 			int tapped = n == 5 ? 2 : 3;
 			Assert.Equal(tapped, step.currenttexture);
-			Assert.Same(step.textures[n == 5 ? 1 : 3], Showing(quad));
-			Assert.Equal(n == 5 ? 0 : 1, Engine.movies.Count);
+			Assert.Same(step.textures[1], Showing(quad));
+			Assert.Empty(Engine.movies);
 			RunFrames();
 			Assert.Equal($"video {n:00}", File.ReadAllText(saved));
 			Assert.Equal(tapped + 1, step.currenttexture);
 			Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
-			Assert.Equal(Enumerable.Repeat("file://" + saved, n == 5 ? 1 : 2), Engine.movies);
+			Assert.Equal(new[] { "file://" + saved }, Engine.movies);
+		}
+	}
+
+	[Fact]
+	public void AFailedDownloadKeepsTheSavedVideoAndPlaysNothing()
+	{
+		Application.LoadLevel("index 1");
+		for (int n = 1; n <= 13; n++)
+		{
+			string served = Path.Combine(Videos.folder, $"{n:00}.mp4");
+			File.Move(served, served + ".away");
+			File.WriteAllText(Videos.Saved(n), "saved before");
+			Engine.movies.Clear();
+			var (quad, step) = Step(n);
+			Engine.Tap(quad);
+			RunFrames();
+			File.Move(served + ".away", served);
+			Assert.Equal("saved before", File.ReadAllText(Videos.Saved(n)));
+			Assert.Empty(Engine.movies);
+			Assert.Equal(n == 5 ? 3 : 4, step.currenttexture);
 		}
 	}
 
@@ -197,12 +218,13 @@ public class JobsTests
 		Engine.Tap(quad05);
 		RunFrames();
 		Engine.movies.Clear();
-		// MovieStep01 goes from 4 to 1, which downloads and plays again.
+		// MovieStep01 goes from 4 to 1, which downloads and plays again once saved.
 		Engine.Tap(quad01);
 		Assert.Equal(3, step01.currenttexture);
+		Assert.Empty(Engine.movies);
+		RunFrames();
 		Assert.Single(Engine.movies);
 		// MovieStep05 goes from 3 to 4 % 4 = 0: its first texture, no download and no movie.
-		RunFrames();
 		Engine.movies.Clear();
 		Engine.Tap(quad05);
 		Assert.Equal(0, step05.currenttexture);
@@ -322,7 +344,7 @@ public class JobsTests
 		Assert.Contains("menu: scshow3 on, Showbn off, Show1 on", output);
 		Assert.Contains("scene index 1, time scale 1\nquads shown: none", output);
 		Assert.Contains("quads shown: Quad01", output);
-		Assert.Contains("movies played: file://" + saved + " file://" + saved, output);
+		Assert.Contains("movies played: file://" + saved + "\n", output);
 		Assert.Contains("scene index 1, time scale 0", output);
 		Assert.Contains("Unknown object or command: fly away", output);
 		Assert.EndsWith("Application quit\n", output);
