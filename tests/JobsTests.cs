@@ -193,15 +193,15 @@ public class JobsTests
 		Application.LoadLevel("index 1");
 		for (int n = 1; n <= 13; n++)
 		{
-			string served = Path.Combine(Videos.folder, $"{n:00}.mp4");
+			string served = Path.Combine(Videos.folder, $"{n:00}.mp4"), saved = Videos.Saved(n);
 			File.Move(served, served + ".away");
-			File.WriteAllText(Videos.Saved(n), "saved before");
+			File.WriteAllText(saved, "saved before");
 			Engine.movies.Clear();
 			var (quad, step) = Step(n);
 			Engine.Tap(quad);
 			RunFrames();
 			File.Move(served + ".away", served);
-			Assert.Equal("saved before", File.ReadAllText(Videos.Saved(n)));
+			Assert.Equal("saved before", File.ReadAllText(saved));
 			Assert.Empty(Engine.movies);
 			Assert.Equal(n == 5 ? 3 : 4, step.currenttexture);
 		}
