@@ -79,11 +79,13 @@ public class MovieStep02 : MonoBehaviour {
 		// A failed download keeps the saved video and plays nothing; the counter moves on as after a save.
 		if (!string.IsNullOrEmpty (www.error)) {
 			currenttexture++ ;
+			www.Dispose ();
 			yield break;
 		}
 
 		Debug.Log ("DONE!");
 		System.IO.File.WriteAllBytes (filepath, www.bytes);
+		www.Dispose ();
 
 		// After the save, with no tap meanwhile, this turns 3 into 4, so with four textures the
 		// next tap wraps to 1.

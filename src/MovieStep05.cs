@@ -74,11 +74,13 @@ public class MovieStep05 : MonoBehaviour {
 		// A failed download keeps the saved video and plays nothing; the counter moves on as after a save.
 		if (!string.IsNullOrEmpty (www.error)) {
 			currenttexture++ ;
+			www.Dispose ();
 			yield break;
 		}
 
 		Debug.Log ("DONE!");
 		System.IO.File.WriteAllBytes (filepath, www.bytes);
+		www.Dispose ();
 
 		// After the save, with no tap meanwhile, 2 becomes 3, and the next tap gives 4 %
 		// textures.Length.

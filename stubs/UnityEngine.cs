@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
 
@@ -192,13 +193,17 @@ namespace UnityEngine
 
 	// A real HTTP GET, through the proxy that http_proxy names. As in Unity, it is seen done on a
 	// later frame than the one that started it.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
+		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		readonly Task<byte[]> download;
 		readonly int startFrame = Time.frameCount;
 
-		public WWW(string url) { download = client.GetByteArrayAsync(url); }
+		public WWW(string url) { download = client.GetByteArrayAsync(url, cancel.Token); }
+
+		// Stops a download still running and lets go of its request.
+		public void Dispose() { cancel.Cancel(); cancel.Dispose(); }
 
 		public bool isDone { get { return download.IsCompleted && Time.frameCount > startFrame; } }
 
