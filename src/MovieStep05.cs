@@ -45,7 +45,7 @@ public class MovieStep05 : MonoBehaviour {
 			print ("enter");
 			// No increment follows, so this tap stops at 2, and the coroutine's increment later
 			// makes it 3.
-			StartCoroutine (dwonload ());
+			StartCoroutine (download ());
 		}
 
 		if (currenttexture == 3) {
@@ -59,7 +59,7 @@ public class MovieStep05 : MonoBehaviour {
 
 
 
-	IEnumerator dwonload() {
+	IEnumerator download() {
 
 		print ("came");
 		print (Application.persistentDataPath);  

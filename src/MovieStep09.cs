@@ -47,7 +47,7 @@ public class MovieStep09 : MonoBehaviour {
 	
 			print ("enter");
 			// The else below keeps this tap from playing before the video is saved.
-			StartCoroutine (dwonload ());
+			StartCoroutine (download ());
 			currenttexture++ ;
 		}
 		else if (currenttexture == 3) {
@@ -64,7 +64,7 @@ public class MovieStep09 : MonoBehaviour {
 
 
 
-	IEnumerator dwonload() {
+	IEnumerator download() {
 
 		print ("came");
 		print (Application.persistentDataPath);  
