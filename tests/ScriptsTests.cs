@@ -28,9 +28,9 @@ static class Videos
 	public static string Saved(int n) { return Application.persistentDataPath + $"/{n:00}.mp4"; }
 }
 
-public class JobsTests
+public class ScriptsTests
 {
-	public JobsTests()
+	public ScriptsTests()
 	{
 		Engine.sceneLoaded = Scenes.Make;
 		Application.LoadLevel("test");
